@@ -1,0 +1,5 @@
+using Ixvera.Proglibs.Ipc2;
+internal struct Defines
+{
+    public const string ModuleName = "ACCOUNTSETTINGS";
+}

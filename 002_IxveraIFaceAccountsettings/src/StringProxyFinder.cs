@@ -1,0 +1,15 @@
+using System;
+using Ixvera.Proglibs.Ipc2;
+using System.Collections.Generic;
+
+namespace Ixvera.IFace.Accountsettings
+{
+    public class StringProxyFinder
+    {
+        public static void FindProxies(ArraySegment<byte> buffer, ref int offset, Dictionary<int, List<int>> proxies, IModuleEndpoint endpoint)
+        {
+            int bufferLength = BitConverter.ToInt32(buffer.Array, offset);
+            offset += (4 + bufferLength);
+        }
+    }
+}

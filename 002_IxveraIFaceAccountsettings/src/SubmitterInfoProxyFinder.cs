@@ -1,0 +1,19 @@
+using System;
+using Ixvera.Proglibs.Ipc2;
+using System.Collections.Generic;
+
+namespace Ixvera.IFace.Accountsettings
+{
+    public class SubmitterInfoProxyFinder
+    {
+        public static void FindProxies(ArraySegment<byte> buffer, ref int offset, Dictionary<int, List<int>> proxies, IModuleEndpoint endpoint)
+        {
+            if (buffer.Array[offset++] == (byte)1){
+                SubmitterTypeProxyFinder.FindProxies(buffer, ref offset, proxies, endpoint);
+            }
+            if (buffer.Array[offset++] == (byte)1){
+                StringProxyFinder.FindProxies(buffer, ref offset, proxies, endpoint);
+            }
+        }
+    }
+}
