@@ -611,10 +611,13 @@ namespace Ixvera.IFace.Accountsettings
 			{
 				hash ^= TonerColorMg.GetHashCode();
 			}
-			// Uses the list object's own hash, not a hash of its elements.
+			// Combines the elements' hashes, so equal lists hash alike and an empty list adds nothing.
 			if (MediaMediaPrintModeAssociations != null)
 			{
-				hash ^= MediaMediaPrintModeAssociations.GetHashCode();
+				foreach(MediaMediaPrintModeAssociation listitem in MediaMediaPrintModeAssociations)
+				{
+					hash ^= listitem.GetHashCode();
+				}
 			}
 			if (NofPunches != null)
 			{

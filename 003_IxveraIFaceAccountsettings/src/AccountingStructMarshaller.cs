@@ -19,21 +19,21 @@ namespace Ixvera.IFace.Accountsettings
             // This is the presence flag for DocumentId, and it matches the bool that
             // BinaryWriter.Write writes as a single byte.
             ret += 1;
-            if (value.DocumentId != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.DocumentId);
+            if (value.DocumentId != null) ret += StringMarshaller.SizeOf(value.DocumentId);
             ret += 1;
-            if (value.JobId != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.JobId);
+            if (value.JobId != null) ret += StringMarshaller.SizeOf(value.JobId);
             ret += 1;
             if (value.JobType.HasValue) ret += JobTypesMarshaller.SizeOf(value.JobType.Value);
             ret += 1;
-            if (value.PrintMode != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.PrintMode);
+            if (value.PrintMode != null) ret += StringMarshaller.SizeOf(value.PrintMode);
             ret += 1;
             // StartTime, ReadyTime and ReceptionTime use the same flag-then-payload pattern as the
             // other optional fields. The payload size comes from DateTimeMarshaller.
             if (value.StartTime != null) ret += DateTimeMarshaller.SizeOf(value.StartTime);
             ret += 1;
-            if (value.ActiveTimeSeconds.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.ActiveTimeSeconds.Value);
+            if (value.ActiveTimeSeconds.HasValue) ret += IntMarshaller.SizeOf(value.ActiveTimeSeconds.Value);
             ret += 1;
-            if (value.IdleTimeSeconds.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.IdleTimeSeconds.Value);
+            if (value.IdleTimeSeconds.HasValue) ret += IntMarshaller.SizeOf(value.IdleTimeSeconds.Value);
             ret += 1;
             if (value.ReadyTime != null) ret += DateTimeMarshaller.SizeOf(value.ReadyTime);
             ret += 1;
@@ -41,45 +41,45 @@ namespace Ixvera.IFace.Accountsettings
             ret += 1;
             if (value.ReceptionTime != null) ret += DateTimeMarshaller.SizeOf(value.ReceptionTime);
             ret += 1;
-            if (value.OperatorNote != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.OperatorNote);
+            if (value.OperatorNote != null) ret += StringMarshaller.SizeOf(value.OperatorNote);
             ret += 1;
-            if (value.NofCopiesRequested.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofCopiesRequested.Value);
+            if (value.NofCopiesRequested.HasValue) ret += IntMarshaller.SizeOf(value.NofCopiesRequested.Value);
             ret += 1;
-            if (value.UserName != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.UserName);
+            if (value.UserName != null) ret += StringMarshaller.SizeOf(value.UserName);
             ret += 1;
-            if (value.JobName != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.JobName);
+            if (value.JobName != null) ret += StringMarshaller.SizeOf(value.JobName);
             ret += 1;
-            if (value.CostCentre != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.CostCentre);
+            if (value.CostCentre != null) ret += StringMarshaller.SizeOf(value.CostCentre);
             ret += 1;
-            if (value.Custom != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.Custom);
+            if (value.Custom != null) ret += StringMarshaller.SizeOf(value.Custom);
             ret += 1;
-            if (value.AccountId != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.AccountId);
+            if (value.AccountId != null) ret += StringMarshaller.SizeOf(value.AccountId);
             ret += 1;
-            if (value.JobAddressee != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.JobAddressee);
+            if (value.JobAddressee != null) ret += StringMarshaller.SizeOf(value.JobAddressee);
             ret += 1;
-            if (value.NofScanA4.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofScanA4.Value);
+            if (value.NofScanA4.HasValue) ret += IntMarshaller.SizeOf(value.NofScanA4.Value);
             ret += 1;
-            if (value.NofScanA3.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofScanA3.Value);
+            if (value.NofScanA3.HasValue) ret += IntMarshaller.SizeOf(value.NofScanA3.Value);
             ret += 1;
-            if (value.NofSingleStaples.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofSingleStaples.Value);
+            if (value.NofSingleStaples.HasValue) ret += IntMarshaller.SizeOf(value.NofSingleStaples.Value);
             ret += 1;
-            if (value.NofDoubleStaples.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofDoubleStaples.Value);
+            if (value.NofDoubleStaples.HasValue) ret += IntMarshaller.SizeOf(value.NofDoubleStaples.Value);
             ret += 1;
-            if (value.NofFinishedSets.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofFinishedSets.Value);
+            if (value.NofFinishedSets.HasValue) ret += IntMarshaller.SizeOf(value.NofFinishedSets.Value);
             ret += 1;
-            if (value.OutputDestination != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.OutputDestination);
+            if (value.OutputDestination != null) ret += StringMarshaller.SizeOf(value.OutputDestination);
             ret += 1;
-            if (value.NofPrintedA4Bw.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPrintedA4Bw.Value);
+            if (value.NofPrintedA4Bw.HasValue) ret += IntMarshaller.SizeOf(value.NofPrintedA4Bw.Value);
             ret += 1;
-            if (value.NofPrintedA4C.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPrintedA4C.Value);
+            if (value.NofPrintedA4C.HasValue) ret += IntMarshaller.SizeOf(value.NofPrintedA4C.Value);
             ret += 1;
-            if (value.NofPrintedA3Bw.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPrintedA3Bw.Value);
+            if (value.NofPrintedA3Bw.HasValue) ret += IntMarshaller.SizeOf(value.NofPrintedA3Bw.Value);
             ret += 1;
-            if (value.NofPrintedA3C.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPrintedA3C.Value);
+            if (value.NofPrintedA3C.HasValue) ret += IntMarshaller.SizeOf(value.NofPrintedA3C.Value);
             ret += 1;
-            if (value.TonerBlackMg.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.TonerBlackMg.Value);
+            if (value.TonerBlackMg.HasValue) ret += IntMarshaller.SizeOf(value.TonerBlackMg.Value);
             ret += 1;
-            if (value.TonerColorMg.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.TonerColorMg.Value);
+            if (value.TonerColorMg.HasValue) ret += IntMarshaller.SizeOf(value.TonerColorMg.Value);
             // The association list is not optional, so no flag byte is counted before it. Adding
             // one here without adding it in Encode and Decode would throw off the size by one
             // byte.
@@ -87,51 +87,51 @@ namespace Ixvera.IFace.Accountsettings
             // After the list, counting resumes with the flag for NofPunches, in the same order
             // Encode writes them.
             ret += 1;
-            if (value.NofPunches.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPunches.Value);
+            if (value.NofPunches.HasValue) ret += IntMarshaller.SizeOf(value.NofPunches.Value);
             ret += 1;
-            if (value.NofCreases.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofCreases.Value);
+            if (value.NofCreases.HasValue) ret += IntMarshaller.SizeOf(value.NofCreases.Value);
             ret += 1;
-            if (value.NofFolds.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofFolds.Value);
+            if (value.NofFolds.HasValue) ret += IntMarshaller.SizeOf(value.NofFolds.Value);
             ret += 1;
-            if (value.NofBooklets.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofBooklets.Value);
+            if (value.NofBooklets.HasValue) ret += IntMarshaller.SizeOf(value.NofBooklets.Value);
             ret += 1;
-            if (value.NofBinds.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofBinds.Value);
+            if (value.NofBinds.HasValue) ret += IntMarshaller.SizeOf(value.NofBinds.Value);
             ret += 1;
-            if (value.OperatorName != null) ret += Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.OperatorName);
+            if (value.OperatorName != null) ret += StringMarshaller.SizeOf(value.OperatorName);
             ret += 1;
-            if (value.NofPrintedXlBw.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPrintedXlBw.Value);
+            if (value.NofPrintedXlBw.HasValue) ret += IntMarshaller.SizeOf(value.NofPrintedXlBw.Value);
             ret += 1;
-            if (value.NofPrintedXlC.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPrintedXlC.Value);
+            if (value.NofPrintedXlC.HasValue) ret += IntMarshaller.SizeOf(value.NofPrintedXlC.Value);
             ret += 1;
-            if (value.PrintedArea.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.PrintedArea.Value);
+            if (value.PrintedArea.HasValue) ret += IntMarshaller.SizeOf(value.PrintedArea.Value);
             ret += 1;
-            if (value.SurfaceAreaBlack.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.SurfaceAreaBlack.Value);
+            if (value.SurfaceAreaBlack.HasValue) ret += IntMarshaller.SizeOf(value.SurfaceAreaBlack.Value);
             ret += 1;
-            if (value.SurfaceAreaColor.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.SurfaceAreaColor.Value);
+            if (value.SurfaceAreaColor.HasValue) ret += IntMarshaller.SizeOf(value.SurfaceAreaColor.Value);
             ret += 1;
-            if (value.PageLengthBlack.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.PageLengthBlack.Value);
+            if (value.PageLengthBlack.HasValue) ret += IntMarshaller.SizeOf(value.PageLengthBlack.Value);
             ret += 1;
-            if (value.PageLengthColor.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.PageLengthColor.Value);
+            if (value.PageLengthColor.HasValue) ret += IntMarshaller.SizeOf(value.PageLengthColor.Value);
             ret += 1;
-            if (value.InkBlack.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.InkBlack.Value);
+            if (value.InkBlack.HasValue) ret += IntMarshaller.SizeOf(value.InkBlack.Value);
             ret += 1;
-            if (value.InkColorCyan.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.InkColorCyan.Value);
+            if (value.InkColorCyan.HasValue) ret += IntMarshaller.SizeOf(value.InkColorCyan.Value);
             ret += 1;
-            if (value.InkColorMagenta.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.InkColorMagenta.Value);
+            if (value.InkColorMagenta.HasValue) ret += IntMarshaller.SizeOf(value.InkColorMagenta.Value);
             ret += 1;
-            if (value.InkColorYellow.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.InkColorYellow.Value);
+            if (value.InkColorYellow.HasValue) ret += IntMarshaller.SizeOf(value.InkColorYellow.Value);
             ret += 1;
-            if (value.InkColorBlack.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.InkColorBlack.Value);
+            if (value.InkColorBlack.HasValue) ret += IntMarshaller.SizeOf(value.InkColorBlack.Value);
             ret += 1;
-            if (value.ColorGrip.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.ColorGrip.Value);
+            if (value.ColorGrip.HasValue) ret += IntMarshaller.SizeOf(value.ColorGrip.Value);
             ret += 1;
-            if (value.NofPrintedA4Micr.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPrintedA4Micr.Value);
+            if (value.NofPrintedA4Micr.HasValue) ret += IntMarshaller.SizeOf(value.NofPrintedA4Micr.Value);
             ret += 1;
-            if (value.NofPrintedA3Micr.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPrintedA3Micr.Value);
+            if (value.NofPrintedA3Micr.HasValue) ret += IntMarshaller.SizeOf(value.NofPrintedA3Micr.Value);
             ret += 1;
-            if (value.NofPrintedXlMicr.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofPrintedXlMicr.Value);
+            if (value.NofPrintedXlMicr.HasValue) ret += IntMarshaller.SizeOf(value.NofPrintedXlMicr.Value);
             ret += 1;
-            if (value.InkMicr.HasValue) ret += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.InkMicr.Value);
+            if (value.InkMicr.HasValue) ret += IntMarshaller.SizeOf(value.InkMicr.Value);
             return ret;
         }
 
@@ -149,13 +149,13 @@ namespace Ixvera.IFace.Accountsettings
             toSend.Write(e_DocumentId != null);
             if (e_DocumentId != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_DocumentId, ch);
+                StringMarshaller.Encode(toSend, e_DocumentId, ch);
             }
             string e_JobId = item.JobId;
             toSend.Write(e_JobId != null);
             if (e_JobId != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_JobId, ch);
+                StringMarshaller.Encode(toSend, e_JobId, ch);
             }
             // Enum-typed optional fields go through their own marshaller, so their payload size is
             // whatever that marshaller defines.
@@ -169,7 +169,7 @@ namespace Ixvera.IFace.Accountsettings
             toSend.Write(e_PrintMode != null);
             if (e_PrintMode != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_PrintMode, ch);
+                StringMarshaller.Encode(toSend, e_PrintMode, ch);
             }
             DateTime e_StartTime = item.StartTime;
             toSend.Write(e_StartTime != null);
@@ -183,13 +183,13 @@ namespace Ixvera.IFace.Accountsettings
             toSend.Write(e_ActiveTimeSeconds.HasValue);
             if (e_ActiveTimeSeconds.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_ActiveTimeSeconds.Value, ch);
+                IntMarshaller.Encode(toSend, e_ActiveTimeSeconds.Value, ch);
             }
             System.Nullable<int> e_IdleTimeSeconds = item.IdleTimeSeconds;
             toSend.Write(e_IdleTimeSeconds.HasValue);
             if (e_IdleTimeSeconds.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_IdleTimeSeconds.Value, ch);
+                IntMarshaller.Encode(toSend, e_IdleTimeSeconds.Value, ch);
             }
             DateTime e_ReadyTime = item.ReadyTime;
             toSend.Write(e_ReadyTime != null);
@@ -213,121 +213,121 @@ namespace Ixvera.IFace.Accountsettings
             toSend.Write(e_OperatorNote != null);
             if (e_OperatorNote != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_OperatorNote, ch);
+                StringMarshaller.Encode(toSend, e_OperatorNote, ch);
             }
             System.Nullable<int> e_NofCopiesRequested = item.NofCopiesRequested;
             toSend.Write(e_NofCopiesRequested.HasValue);
             if (e_NofCopiesRequested.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofCopiesRequested.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofCopiesRequested.Value, ch);
             }
             string e_UserName = item.UserName;
             toSend.Write(e_UserName != null);
             if (e_UserName != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_UserName, ch);
+                StringMarshaller.Encode(toSend, e_UserName, ch);
             }
             string e_JobName = item.JobName;
             toSend.Write(e_JobName != null);
             if (e_JobName != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_JobName, ch);
+                StringMarshaller.Encode(toSend, e_JobName, ch);
             }
             string e_CostCentre = item.CostCentre;
             toSend.Write(e_CostCentre != null);
             if (e_CostCentre != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_CostCentre, ch);
+                StringMarshaller.Encode(toSend, e_CostCentre, ch);
             }
             string e_Custom = item.Custom;
             toSend.Write(e_Custom != null);
             if (e_Custom != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_Custom, ch);
+                StringMarshaller.Encode(toSend, e_Custom, ch);
             }
             string e_AccountId = item.AccountId;
             toSend.Write(e_AccountId != null);
             if (e_AccountId != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_AccountId, ch);
+                StringMarshaller.Encode(toSend, e_AccountId, ch);
             }
             string e_JobAddressee = item.JobAddressee;
             toSend.Write(e_JobAddressee != null);
             if (e_JobAddressee != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_JobAddressee, ch);
+                StringMarshaller.Encode(toSend, e_JobAddressee, ch);
             }
             System.Nullable<int> e_NofScanA4 = item.NofScanA4;
             toSend.Write(e_NofScanA4.HasValue);
             if (e_NofScanA4.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofScanA4.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofScanA4.Value, ch);
             }
             System.Nullable<int> e_NofScanA3 = item.NofScanA3;
             toSend.Write(e_NofScanA3.HasValue);
             if (e_NofScanA3.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofScanA3.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofScanA3.Value, ch);
             }
             System.Nullable<int> e_NofSingleStaples = item.NofSingleStaples;
             toSend.Write(e_NofSingleStaples.HasValue);
             if (e_NofSingleStaples.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofSingleStaples.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofSingleStaples.Value, ch);
             }
             System.Nullable<int> e_NofDoubleStaples = item.NofDoubleStaples;
             toSend.Write(e_NofDoubleStaples.HasValue);
             if (e_NofDoubleStaples.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofDoubleStaples.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofDoubleStaples.Value, ch);
             }
             System.Nullable<int> e_NofFinishedSets = item.NofFinishedSets;
             toSend.Write(e_NofFinishedSets.HasValue);
             if (e_NofFinishedSets.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofFinishedSets.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofFinishedSets.Value, ch);
             }
             string e_OutputDestination = item.OutputDestination;
             toSend.Write(e_OutputDestination != null);
             if (e_OutputDestination != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_OutputDestination, ch);
+                StringMarshaller.Encode(toSend, e_OutputDestination, ch);
             }
             System.Nullable<int> e_NofPrintedA4Bw = item.NofPrintedA4Bw;
             toSend.Write(e_NofPrintedA4Bw.HasValue);
             if (e_NofPrintedA4Bw.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPrintedA4Bw.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPrintedA4Bw.Value, ch);
             }
             System.Nullable<int> e_NofPrintedA4C = item.NofPrintedA4C;
             toSend.Write(e_NofPrintedA4C.HasValue);
             if (e_NofPrintedA4C.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPrintedA4C.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPrintedA4C.Value, ch);
             }
             System.Nullable<int> e_NofPrintedA3Bw = item.NofPrintedA3Bw;
             toSend.Write(e_NofPrintedA3Bw.HasValue);
             if (e_NofPrintedA3Bw.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPrintedA3Bw.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPrintedA3Bw.Value, ch);
             }
             System.Nullable<int> e_NofPrintedA3C = item.NofPrintedA3C;
             toSend.Write(e_NofPrintedA3C.HasValue);
             if (e_NofPrintedA3C.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPrintedA3C.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPrintedA3C.Value, ch);
             }
             System.Nullable<int> e_TonerBlackMg = item.TonerBlackMg;
             toSend.Write(e_TonerBlackMg.HasValue);
             if (e_TonerBlackMg.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_TonerBlackMg.Value, ch);
+                IntMarshaller.Encode(toSend, e_TonerBlackMg.Value, ch);
             }
             System.Nullable<int> e_TonerColorMg = item.TonerColorMg;
             toSend.Write(e_TonerColorMg.HasValue);
             if (e_TonerColorMg.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_TonerColorMg.Value, ch);
+                IntMarshaller.Encode(toSend, e_TonerColorMg.Value, ch);
             }
             // This field alone has no presence flag on the wire. A null list is reported through
             // the assertion before encoding is attempted.
@@ -342,133 +342,133 @@ namespace Ixvera.IFace.Accountsettings
             toSend.Write(e_NofPunches.HasValue);
             if (e_NofPunches.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPunches.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPunches.Value, ch);
             }
             System.Nullable<int> e_NofCreases = item.NofCreases;
             toSend.Write(e_NofCreases.HasValue);
             if (e_NofCreases.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofCreases.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofCreases.Value, ch);
             }
             System.Nullable<int> e_NofFolds = item.NofFolds;
             toSend.Write(e_NofFolds.HasValue);
             if (e_NofFolds.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofFolds.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofFolds.Value, ch);
             }
             System.Nullable<int> e_NofBooklets = item.NofBooklets;
             toSend.Write(e_NofBooklets.HasValue);
             if (e_NofBooklets.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofBooklets.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofBooklets.Value, ch);
             }
             System.Nullable<int> e_NofBinds = item.NofBinds;
             toSend.Write(e_NofBinds.HasValue);
             if (e_NofBinds.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofBinds.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofBinds.Value, ch);
             }
             string e_OperatorName = item.OperatorName;
             toSend.Write(e_OperatorName != null);
             if (e_OperatorName != null)
             {
-                Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, e_OperatorName, ch);
+                StringMarshaller.Encode(toSend, e_OperatorName, ch);
             }
             System.Nullable<int> e_NofPrintedXlBw = item.NofPrintedXlBw;
             toSend.Write(e_NofPrintedXlBw.HasValue);
             if (e_NofPrintedXlBw.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPrintedXlBw.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPrintedXlBw.Value, ch);
             }
             System.Nullable<int> e_NofPrintedXlC = item.NofPrintedXlC;
             toSend.Write(e_NofPrintedXlC.HasValue);
             if (e_NofPrintedXlC.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPrintedXlC.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPrintedXlC.Value, ch);
             }
             System.Nullable<int> e_PrintedArea = item.PrintedArea;
             toSend.Write(e_PrintedArea.HasValue);
             if (e_PrintedArea.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_PrintedArea.Value, ch);
+                IntMarshaller.Encode(toSend, e_PrintedArea.Value, ch);
             }
             System.Nullable<int> e_SurfaceAreaBlack = item.SurfaceAreaBlack;
             toSend.Write(e_SurfaceAreaBlack.HasValue);
             if (e_SurfaceAreaBlack.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_SurfaceAreaBlack.Value, ch);
+                IntMarshaller.Encode(toSend, e_SurfaceAreaBlack.Value, ch);
             }
             System.Nullable<int> e_SurfaceAreaColor = item.SurfaceAreaColor;
             toSend.Write(e_SurfaceAreaColor.HasValue);
             if (e_SurfaceAreaColor.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_SurfaceAreaColor.Value, ch);
+                IntMarshaller.Encode(toSend, e_SurfaceAreaColor.Value, ch);
             }
             System.Nullable<int> e_PageLengthBlack = item.PageLengthBlack;
             toSend.Write(e_PageLengthBlack.HasValue);
             if (e_PageLengthBlack.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_PageLengthBlack.Value, ch);
+                IntMarshaller.Encode(toSend, e_PageLengthBlack.Value, ch);
             }
             System.Nullable<int> e_PageLengthColor = item.PageLengthColor;
             toSend.Write(e_PageLengthColor.HasValue);
             if (e_PageLengthColor.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_PageLengthColor.Value, ch);
+                IntMarshaller.Encode(toSend, e_PageLengthColor.Value, ch);
             }
             System.Nullable<int> e_InkBlack = item.InkBlack;
             toSend.Write(e_InkBlack.HasValue);
             if (e_InkBlack.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_InkBlack.Value, ch);
+                IntMarshaller.Encode(toSend, e_InkBlack.Value, ch);
             }
             System.Nullable<int> e_InkColorCyan = item.InkColorCyan;
             toSend.Write(e_InkColorCyan.HasValue);
             if (e_InkColorCyan.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_InkColorCyan.Value, ch);
+                IntMarshaller.Encode(toSend, e_InkColorCyan.Value, ch);
             }
             System.Nullable<int> e_InkColorMagenta = item.InkColorMagenta;
             toSend.Write(e_InkColorMagenta.HasValue);
             if (e_InkColorMagenta.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_InkColorMagenta.Value, ch);
+                IntMarshaller.Encode(toSend, e_InkColorMagenta.Value, ch);
             }
             System.Nullable<int> e_InkColorYellow = item.InkColorYellow;
             toSend.Write(e_InkColorYellow.HasValue);
             if (e_InkColorYellow.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_InkColorYellow.Value, ch);
+                IntMarshaller.Encode(toSend, e_InkColorYellow.Value, ch);
             }
             System.Nullable<int> e_InkColorBlack = item.InkColorBlack;
             toSend.Write(e_InkColorBlack.HasValue);
             if (e_InkColorBlack.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_InkColorBlack.Value, ch);
+                IntMarshaller.Encode(toSend, e_InkColorBlack.Value, ch);
             }
             System.Nullable<int> e_ColorGrip = item.ColorGrip;
             toSend.Write(e_ColorGrip.HasValue);
             if (e_ColorGrip.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_ColorGrip.Value, ch);
+                IntMarshaller.Encode(toSend, e_ColorGrip.Value, ch);
             }
             System.Nullable<int> e_NofPrintedA4Micr = item.NofPrintedA4Micr;
             toSend.Write(e_NofPrintedA4Micr.HasValue);
             if (e_NofPrintedA4Micr.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPrintedA4Micr.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPrintedA4Micr.Value, ch);
             }
             System.Nullable<int> e_NofPrintedA3Micr = item.NofPrintedA3Micr;
             toSend.Write(e_NofPrintedA3Micr.HasValue);
             if (e_NofPrintedA3Micr.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPrintedA3Micr.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPrintedA3Micr.Value, ch);
             }
             System.Nullable<int> e_NofPrintedXlMicr = item.NofPrintedXlMicr;
             toSend.Write(e_NofPrintedXlMicr.HasValue);
             if (e_NofPrintedXlMicr.HasValue)
             {
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_NofPrintedXlMicr.Value, ch);
+                IntMarshaller.Encode(toSend, e_NofPrintedXlMicr.Value, ch);
             }
             System.Nullable<int> e_InkMicr = item.InkMicr;
             toSend.Write(e_InkMicr.HasValue);
@@ -476,7 +476,7 @@ namespace Ixvera.IFace.Accountsettings
             {
                 // This is the last field. Nothing after InkMicr is written, so any new field has
                 // to be appended in all three methods at the same position.
-                Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, e_InkMicr.Value, ch);
+                IntMarshaller.Encode(toSend, e_InkMicr.Value, ch);
             }
         }
 
@@ -493,11 +493,11 @@ namespace Ixvera.IFace.Accountsettings
             // consumed for this field.
             if (data.ReadBoolean())
             {
-                ret.DocumentId = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.DocumentId = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.JobId = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.JobId = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
@@ -505,7 +505,7 @@ namespace Ixvera.IFace.Accountsettings
             }
             if (data.ReadBoolean())
             {
-                ret.PrintMode = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.PrintMode = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
@@ -515,11 +515,11 @@ namespace Ixvera.IFace.Accountsettings
             }
             if (data.ReadBoolean())
             {
-                ret.ActiveTimeSeconds = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.ActiveTimeSeconds = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.IdleTimeSeconds = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.IdleTimeSeconds = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
@@ -535,178 +535,178 @@ namespace Ixvera.IFace.Accountsettings
             }
             if (data.ReadBoolean())
             {
-                ret.OperatorNote = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.OperatorNote = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofCopiesRequested = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofCopiesRequested = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.UserName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.UserName = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.JobName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.JobName = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.CostCentre = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.CostCentre = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.Custom = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.Custom = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.AccountId = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.AccountId = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.JobAddressee = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.JobAddressee = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofScanA4 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofScanA4 = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofScanA3 = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofScanA3 = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofSingleStaples = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofSingleStaples = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofDoubleStaples = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofDoubleStaples = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofFinishedSets = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofFinishedSets = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.OutputDestination = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.OutputDestination = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofPrintedA4Bw = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPrintedA4Bw = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofPrintedA4C = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPrintedA4C = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofPrintedA3Bw = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPrintedA3Bw = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofPrintedA3C = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPrintedA3C = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.TonerBlackMg = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.TonerBlackMg = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.TonerColorMg = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.TonerColorMg = IntMarshaller.Decode(data, ch);
             }
             // The list is read unconditionally, with no flag byte before it, mirroring Encode.
             ret.MediaMediaPrintModeAssociations = MediaMediaPrintModeAssociationListMarshaller.Decode(data, ch, brokers);
             // Flagged optional fields resume here with NofPunches.
             if (data.ReadBoolean())
             {
-                ret.NofPunches = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPunches = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofCreases = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofCreases = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofFolds = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofFolds = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofBooklets = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofBooklets = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofBinds = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofBinds = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.OperatorName = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                ret.OperatorName = StringMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofPrintedXlBw = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPrintedXlBw = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofPrintedXlC = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPrintedXlC = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.PrintedArea = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.PrintedArea = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.SurfaceAreaBlack = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.SurfaceAreaBlack = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.SurfaceAreaColor = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.SurfaceAreaColor = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.PageLengthBlack = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.PageLengthBlack = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.PageLengthColor = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.PageLengthColor = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.InkBlack = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.InkBlack = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.InkColorCyan = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.InkColorCyan = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.InkColorMagenta = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.InkColorMagenta = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.InkColorYellow = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.InkColorYellow = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.InkColorBlack = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.InkColorBlack = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.ColorGrip = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.ColorGrip = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofPrintedA4Micr = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPrintedA4Micr = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofPrintedA3Micr = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPrintedA3Micr = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.NofPrintedXlMicr = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.NofPrintedXlMicr = IntMarshaller.Decode(data, ch);
             }
             if (data.ReadBoolean())
             {
-                ret.InkMicr = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                ret.InkMicr = IntMarshaller.Decode(data, ch);
             }
             // The reader is left positioned just past InkMicr, so a caller can continue reading
             // any data that follows the record.

@@ -104,12 +104,12 @@ namespace Ixvera.IFace.Accountsettings
         public static int SizeOf(DateTime value)
         {
             int size = 0;
-            size += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.Year);
-            size += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.Month);
-            size += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.Day);
-            size += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.Hours);
-            size += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.Minutes);
-            size += Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.Seconds);
+            size += IntMarshaller.SizeOf(value.Year);
+            size += IntMarshaller.SizeOf(value.Month);
+            size += IntMarshaller.SizeOf(value.Day);
+            size += IntMarshaller.SizeOf(value.Hours);
+            size += IntMarshaller.SizeOf(value.Minutes);
+            size += IntMarshaller.SizeOf(value.Seconds);
             return size;
         }
         /// <summary>
@@ -118,24 +118,24 @@ namespace Ixvera.IFace.Accountsettings
         /// </summary>
         public static void Encode(BinaryWriter toSend, DateTime item, Ixvera.Proglibs.Ipc2.ConnectionHandler ch, IInterfaceBrokers brokers)
         {
-            Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, item.Year, ch);
-            Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, item.Month, ch);
-            Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, item.Day, ch);
-            Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, item.Hours, ch);
-            Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, item.Minutes, ch);
-            Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, item.Seconds, ch);
+            IntMarshaller.Encode(toSend, item.Year, ch);
+            IntMarshaller.Encode(toSend, item.Month, ch);
+            IntMarshaller.Encode(toSend, item.Day, ch);
+            IntMarshaller.Encode(toSend, item.Hours, ch);
+            IntMarshaller.Encode(toSend, item.Minutes, ch);
+            IntMarshaller.Encode(toSend, item.Seconds, ch);
         }
         public static DateTime Decode(BinaryReader data, Ixvera.Proglibs.Ipc2.ConnectionHandler ch, IInterfaceBrokers brokers)
         {
             // Object initializer members run top to bottom, so this reads the stream in the same
             // order Encode wrote it.
             return new DateTime {
-                    Year = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch),
-                    Month = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch),
-                    Day = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch),
-                    Hours = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch),
-                    Minutes = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch),
-                    Seconds = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch),
+                    Year = IntMarshaller.Decode(data, ch),
+                    Month = IntMarshaller.Decode(data, ch),
+                    Day = IntMarshaller.Decode(data, ch),
+                    Hours = IntMarshaller.Decode(data, ch),
+                    Minutes = IntMarshaller.Decode(data, ch),
+                    Seconds = IntMarshaller.Decode(data, ch),
                 };
         }
     }

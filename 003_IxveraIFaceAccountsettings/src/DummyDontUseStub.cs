@@ -8,6 +8,7 @@ using ByteStream = Ixvera.Proglibs.Ipc2.ByteStream;
 using ConnectionHandler = Ixvera.Proglibs.Ipc2.ConnectionHandler;
 using IServer = Ixvera.Proglibs.Ipc2.IServer;
 using IStub = Ixvera.Proglibs.Ipc2.IStub;
+using FunctionID = Ixvera.IFace.Accountsettings.MethodId;
 
 internal class DummyDontUseStub : IStub
 {

@@ -234,23 +234,23 @@ namespace Ixvera.IFace.Accountsettings
         public static int SizeOf(Media value)
         {
             int size = 0;
-            size += (1 + (value.Width == null ? 0 : Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.Width.Value)));
-            size += (1 + (value.Height == null ? 0 : Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.Height.Value)));
-            size += (1 + (value.NofSimplex == null ? 0 : Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofSimplex.Value)));
-            size += (1 + (value.NofDuplex == null ? 0 : Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofDuplex.Value)));
-            size += (1 + (value.Format == null ? 0 : Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.Format)));
-            size += (1 + (value.Type == null ? 0 : Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.Type)));
-            size += (1 + (value.Weight == null ? 0 : Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.Weight.Value)));
-            size += (1 + (value.Color == null ? 0 : Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.Color)));
-            size += (1 + (value.Name == null ? 0 : Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.Name)));
-            size += (1 + (value.CycleLength == null ? 0 : Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.CycleLength.Value)));
+            size += (1 + (value.Width == null ? 0 : IntMarshaller.SizeOf(value.Width.Value)));
+            size += (1 + (value.Height == null ? 0 : IntMarshaller.SizeOf(value.Height.Value)));
+            size += (1 + (value.NofSimplex == null ? 0 : IntMarshaller.SizeOf(value.NofSimplex.Value)));
+            size += (1 + (value.NofDuplex == null ? 0 : IntMarshaller.SizeOf(value.NofDuplex.Value)));
+            size += (1 + (value.Format == null ? 0 : StringMarshaller.SizeOf(value.Format)));
+            size += (1 + (value.Type == null ? 0 : StringMarshaller.SizeOf(value.Type)));
+            size += (1 + (value.Weight == null ? 0 : IntMarshaller.SizeOf(value.Weight.Value)));
+            size += (1 + (value.Color == null ? 0 : StringMarshaller.SizeOf(value.Color)));
+            size += (1 + (value.Name == null ? 0 : StringMarshaller.SizeOf(value.Name)));
+            size += (1 + (value.CycleLength == null ? 0 : IntMarshaller.SizeOf(value.CycleLength.Value)));
             // Bool payloads are measured by BoolMarshaller, while the presence flag itself is a
             // raw BinaryWriter bool.
-            size += (1 + (value.IsInsert == null ? 0 : Ixvera.Proglibs.Ipc2.BoolMarshaller.SizeOf(value.IsInsert.Value)));
-            size += (1 + (value.IsTab == null ? 0 : Ixvera.Proglibs.Ipc2.BoolMarshaller.SizeOf(value.IsTab.Value)));
-            size += (1 + (value.PunchCount == null ? 0 : Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.PunchCount.Value)));
-            size += (1 + (value.TypeId == null ? 0 : Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.TypeId)));
-            size += (1 + (value.NofSheetsPulled == null ? 0 : Ixvera.Proglibs.Ipc2.IntMarshaller.SizeOf(value.NofSheetsPulled.Value)));
+            size += (1 + (value.IsInsert == null ? 0 : BoolMarshaller.SizeOf(value.IsInsert.Value)));
+            size += (1 + (value.IsTab == null ? 0 : BoolMarshaller.SizeOf(value.IsTab.Value)));
+            size += (1 + (value.PunchCount == null ? 0 : IntMarshaller.SizeOf(value.PunchCount.Value)));
+            size += (1 + (value.TypeId == null ? 0 : StringMarshaller.SizeOf(value.TypeId)));
+            size += (1 + (value.NofSheetsPulled == null ? 0 : IntMarshaller.SizeOf(value.NofSheetsPulled.Value)));
             return size;
         }
         /// <summary>
@@ -263,105 +263,105 @@ namespace Ixvera.IFace.Accountsettings
                 int? subject = item.Width;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, subject.Value, ch);
+                    IntMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
             {
                 int? subject = item.Height;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, subject.Value, ch);
+                    IntMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
             {
                 int? subject = item.NofSimplex;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, subject.Value, ch);
+                    IntMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
             {
                 int? subject = item.NofDuplex;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, subject.Value, ch);
+                    IntMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
             {
                 string subject = item.Format;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, subject, ch);
+                    StringMarshaller.Encode(toSend, subject, ch);
                 }
             }
             {
                 string subject = item.Type;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, subject, ch);
+                    StringMarshaller.Encode(toSend, subject, ch);
                 }
             }
             {
                 int? subject = item.Weight;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, subject.Value, ch);
+                    IntMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
             {
                 string subject = item.Color;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, subject, ch);
+                    StringMarshaller.Encode(toSend, subject, ch);
                 }
             }
             {
                 string subject = item.Name;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, subject, ch);
+                    StringMarshaller.Encode(toSend, subject, ch);
                 }
             }
             {
                 int? subject = item.CycleLength;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, subject.Value, ch);
+                    IntMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
             {
                 bool? subject = item.IsInsert;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.BoolMarshaller.Encode(toSend, subject.Value, ch);
+                    BoolMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
             {
                 bool? subject = item.IsTab;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.BoolMarshaller.Encode(toSend, subject.Value, ch);
+                    BoolMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
             {
                 int? subject = item.PunchCount;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, subject.Value, ch);
+                    IntMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
             {
                 string subject = item.TypeId;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, subject, ch);
+                    StringMarshaller.Encode(toSend, subject, ch);
                 }
             }
             {
                 int? subject = item.NofSheetsPulled;
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.IntMarshaller.Encode(toSend, subject.Value, ch);
+                    IntMarshaller.Encode(toSend, subject.Value, ch);
                 }
             }
         }
@@ -374,63 +374,63 @@ namespace Ixvera.IFace.Accountsettings
             Media value = new Media();
             if (data.ReadBoolean())
                 {
-                    value.Width = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                    value.Width = IntMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.Height = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                    value.Height = IntMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.NofSimplex = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                    value.NofSimplex = IntMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.NofDuplex = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                    value.NofDuplex = IntMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.Format = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                    value.Format = StringMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.Type = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                    value.Type = StringMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.Weight = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                    value.Weight = IntMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.Color = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                    value.Color = StringMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.Name = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                    value.Name = StringMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.CycleLength = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                    value.CycleLength = IntMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.IsInsert = Ixvera.Proglibs.Ipc2.BoolMarshaller.Decode(data, ch);
+                    value.IsInsert = BoolMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.IsTab = Ixvera.Proglibs.Ipc2.BoolMarshaller.Decode(data, ch);
+                    value.IsTab = BoolMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.PunchCount = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                    value.PunchCount = IntMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.TypeId = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                    value.TypeId = StringMarshaller.Decode(data, ch);
                 }
             if (data.ReadBoolean())
                 {
-                    value.NofSheetsPulled = Ixvera.Proglibs.Ipc2.IntMarshaller.Decode(data, ch);
+                    value.NofSheetsPulled = IntMarshaller.Decode(data, ch);
                 }
             return value;
         }

@@ -27,7 +27,7 @@ public static class MediaListMarshaller
         return retVal;
     }
 
-    public static void Encode(BinaryWriter toSend, List<Media> mediaList, ConnectionHandler ch)
+    public static void Encode(BinaryWriter toSend, List<Media> mediaList, ConnectionHandler ch, IInterfaceBrokers brokers)
     {
         // copy list to make sure we can't run into concurrent modifications of original list
         var list = new List<Media>(mediaList);
@@ -36,11 +36,11 @@ public static class MediaListMarshaller
         toSend.Write(size);
         foreach(var item in list)
         {
-            MediaMarshaller.Encode(toSend, item, ch);
+            MediaMarshaller.Encode(toSend, item, ch, brokers);
         }
     }
 
-    public static List<Media> Decode(BinaryReader data, ConnectionHandler ch)
+    public static List<Media> Decode(BinaryReader data, ConnectionHandler ch, IInterfaceBrokers brokers)
     {
         int elemCount = data.ReadInt32();
         // A negative count means corrupt data; zero gives back an empty list.
@@ -53,7 +53,7 @@ public static class MediaListMarshaller
         // moves through the list.
         for(int i = 0; i < elemCount; ++i)
         {
-            retVal.Add(MediaMarshaller.Decode(data, ch));
+            retVal.Add(MediaMarshaller.Decode(data, ch, brokers));
         }
         return retVal;
     }

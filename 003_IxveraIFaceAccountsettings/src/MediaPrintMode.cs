@@ -70,7 +70,7 @@ namespace Ixvera.IFace.Accountsettings
         {
             int size = 0;
             // The 1 counts the BinaryWriter bool flag; a null name costs exactly one byte.
-            size += (1 + (value.Name == null ? 0 : Ixvera.Proglibs.Ipc2.StringMarshaller.SizeOf(value.Name)));
+            size += (1 + (value.Name == null ? 0 : StringMarshaller.SizeOf(value.Name)));
             return size;
         }
         public static void Encode(BinaryWriter toSend, MediaPrintMode item, Ixvera.Proglibs.Ipc2.ConnectionHandler ch, IInterfaceBrokers brokers)
@@ -80,7 +80,7 @@ namespace Ixvera.IFace.Accountsettings
                 // Flag must come before the value so Decode knows whether to read one.
                 toSend.Write(subject != null);
                 if (subject != null) {
-                    Ixvera.Proglibs.Ipc2.StringMarshaller.Encode(toSend, subject, ch);
+                    StringMarshaller.Encode(toSend, subject, ch);
                 }
             }
         }
@@ -90,7 +90,7 @@ namespace Ixvera.IFace.Accountsettings
             // A false flag leaves Name null, reproducing the sender's missing value.
             if (data.ReadBoolean())
                 {
-                    value.Name = Ixvera.Proglibs.Ipc2.StringMarshaller.Decode(data, ch);
+                    value.Name = StringMarshaller.Decode(data, ch);
                 }
             return value;
         }

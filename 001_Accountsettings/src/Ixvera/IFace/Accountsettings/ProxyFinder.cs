@@ -441,6 +441,10 @@ namespace Ixvera.IFace.Accountsettings
             {
                 IntProxyFinder.FindProxies(buffer, ref offset, proxies, endpoint);
             }
+            if (buffer.Array[offset++] == 1)
+            {
+                IntProxyFinder.FindProxies(buffer, ref offset, proxies, endpoint);
+            }
         }
     }
 
