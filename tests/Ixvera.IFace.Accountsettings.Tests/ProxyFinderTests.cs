@@ -8,7 +8,6 @@ namespace Ixvera.IFace.Accountsettings.Tests
 {
     public class ProxyFinderTests
     {
-        private static readonly IInterfaceBrokers Brokers = new InterfaceBrokers();
         private readonly Dictionary<int, List<int>> mProxies = new Dictionary<int, List<int>>();
 
         [Fact]

@@ -10,8 +10,6 @@ namespace Ixvera.IFace.Accountsettings.Tests
 {
     public class RecordAndWireFormatTests
     {
-        private static readonly IInterfaceBrokers Brokers = new InterfaceBrokers();
-
         [Fact]
         public void FullRecordRoundTripsAndEndsWhereEncodeStopped()
         {

@@ -16,6 +16,8 @@ namespace Ixvera.IFace.Accountsettings.Tests
 
     internal static class Records
     {
+        public static readonly IInterfaceBrokers Brokers = new InterfaceBrokers();
+
         /// <summary>
         /// Every optional field set to a value of its own, all three times included, and two
         /// associations, the second without a print mode.
