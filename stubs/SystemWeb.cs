@@ -74,6 +74,7 @@ namespace System.Web
         private async Task Handle(HttpListenerContext listenerContext)
         {
             var context = new HttpContext(listenerContext.Request.IsWebSocketRequest);
+            WebSocketContext wsContext = null;
             try
             {
                 mCreateHandler().ProcessRequest(context);
@@ -83,13 +84,16 @@ namespace System.Web
                     listenerContext.Response.Close();
                     return;
                 }
-                WebSocketContext wsContext = await listenerContext.AcceptWebSocketAsync(null);
+                wsContext = await listenerContext.AcceptWebSocketAsync(null);
                 await context.WebSocketFunc(wsContext);
                 wsContext.WebSocket.Dispose();
             }
             catch (Exception e)
             {
                 Console.Error.WriteLine("LoopbackServer: " + e.Message);
+                // After the upgrade, the aborted socket's stream takes no more writes, so ending the
+                // response closes the connection without writing the HTTP header into it again.
+                wsContext?.WebSocket.Abort();
                 listenerContext.Response.Abort();
             }
         }

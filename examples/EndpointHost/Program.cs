@@ -29,8 +29,8 @@ namespace EndpointHost
             {
                 Console.WriteLine("serving ws://127.0.0.1:" + port + "/accountsettings/ (Ctrl+C stops)");
                 stopped.WaitOne();
+                DummyDontUseConnector.UnregisterServer();
             }
-            DummyDontUseConnector.UnregisterServer();
         }
     }
 }
