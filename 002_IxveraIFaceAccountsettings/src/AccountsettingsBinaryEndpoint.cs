@@ -28,6 +28,8 @@ namespace Ixvera.IFace.Accountsettings
         private BlockingCollection<ArraySegment<byte>> mSendQueue = new BlockingCollection<ArraySegment<byte>>();
 
         private static bool isDusInit = false;
+        // Held for the life of the process, so the delegate that the native library keeps is not collected.
+        private static ixvera_ipc2_debug_callbacks_t debugCallbacks;
 
         public AccountsettingsBinaryEndpoint()
         {
@@ -37,8 +39,8 @@ namespace Ixvera.IFace.Accountsettings
                 Dus.Init("SI_AccountsettingsEndpoint");
                 Dus.Trace1("Setting debug handlers for IPC2 Transport library");
 
-                ixvera_ipc2_debug_callbacks_t callbacks = new ixvera_ipc2_debug_callbacks_t();
-                callbacks.debug_message = new ixvera_ipc2_debug_callbacks_t_debug_message((msg, fatal) =>
+                debugCallbacks = new ixvera_ipc2_debug_callbacks_t();
+                debugCallbacks.debug_message = new ixvera_ipc2_debug_callbacks_t_debug_message((msg, fatal) =>
                 {
                     if (fatal == 0)
                     {
@@ -50,7 +52,7 @@ namespace Ixvera.IFace.Accountsettings
                     }
                 });
 
-                ixvera_ipc2_set_debug_message_handler(ref callbacks);
+                ixvera_ipc2_set_debug_message_handler(ref debugCallbacks);
                 Dus.Trace1("Setting debug handlers for IPC2 Transport library, done.");
 
                 Dus.Trace1("Current working directory = " + Directory.GetCurrentDirectory());
@@ -87,7 +89,9 @@ namespace Ixvera.IFace.Accountsettings
                     {
                         mSocket.SendAsync(mSendQueue.Take(), WebSocketMessageType.Binary, true, CancellationToken.None).Wait();
                     }
-                    catch (InvalidOperationException) { };
+                    catch (InvalidOperationException) { }
+                    // The socket is closed or aborted: the message cannot reach the client.
+                    catch (AggregateException) { };
                 }
             });
 
@@ -207,50 +211,58 @@ namespace Ixvera.IFace.Accountsettings
             // OnOpen gets called after the websocket handshake is completed.
             OnOpen();
             
-            while (mSocket.State == WebSocketState.Open) {
-                WebSocketReceiveResult receiveResult = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer), CancellationToken.None);
+            try
+            {
+                while (mSocket.State == WebSocketState.Open) {
+                    WebSocketReceiveResult receiveResult = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer), CancellationToken.None);
 
-                if (receiveResult.MessageType == WebSocketMessageType.Close) {
-                    await OnClose();
-                } else {
-                    int offset = receiveResult.Count;
-                    // Make sure we have read the entire message. This may take several steps.
-                    while (!receiveResult.EndOfMessage) {
-                        if (offset >= MAX_MESSAGE_LEN) {
-                            // If the message is too long, close the connection.
-                            string reason = string.Format("Maximum message size: {0} bytes.", MAX_MESSAGE_LEN);
-                            await mSocket.CloseAsync(WebSocketCloseStatus.MessageTooBig, reason, CancellationToken.None);
-                            return;
+                    if (receiveResult.MessageType == WebSocketMessageType.Close) {
+                        await OnClose();
+                    } else {
+                        int offset = receiveResult.Count;
+                        // Make sure we have read the entire message. This may take several steps.
+                        while (!receiveResult.EndOfMessage) {
+                            if (offset >= MAX_MESSAGE_LEN) {
+                                // If the message is too long, close the connection.
+                                string reason = string.Format("Maximum message size: {0} bytes.", MAX_MESSAGE_LEN);
+                                await mSocket.CloseAsync(WebSocketCloseStatus.MessageTooBig, reason, CancellationToken.None);
+                                return;
+                            }
+                            receiveResult = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer, offset, MAX_MESSAGE_LEN - offset), CancellationToken.None);
+                            offset += receiveResult.Count;
                         }
-                        receiveResult = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer, offset, MAX_MESSAGE_LEN - offset), CancellationToken.None);
-                        offset += receiveResult.Count;
-                    }
 
-                    // Copy the actual message to a new buffer - otherwise we would overwrite it with the next one.
-                    byte[] message = new byte[offset];
-                    Buffer.BlockCopy(receiveBuffer, 0, message, 0, offset);
+                        // Copy the actual message to a new buffer - otherwise we would overwrite it with the next one.
+                        byte[] message = new byte[offset];
+                        Buffer.BlockCopy(receiveBuffer, 0, message, 0, offset);
 
-                    // A call carries at least direction, call id, proxy id, module id and method id.
-                    if (mConnected && message.Length >= 14 && message[0] == OUTGOING)
-                    {
-                        int id = BitConverter.ToInt32(message, 1);
-                        int dataLength = message.Length - 5;
+                        // A call carries at least direction, call id, proxy id, module id and method id.
+                        if (mConnected && message.Length >= 14 && message[0] == OUTGOING)
+                        {
+                            int id = BitConverter.ToInt32(message, 1);
+                            int dataLength = message.Length - 5;
 
-                        ByteStream outMsg = mConnection.Allocate(dataLength);
-                        outMsg.Writer.Write(message, 5, dataLength);
-                        int proxyId = BitConverter.ToInt32(message, 5);
-                        byte moduleId = message[9];
-                        int methodId = BitConverter.ToInt32(message, 10);
+                            ByteStream outMsg = mConnection.Allocate(dataLength);
+                            outMsg.Writer.Write(message, 5, dataLength);
+                            int proxyId = BitConverter.ToInt32(message, 5);
+                            byte moduleId = message[9];
+                            int methodId = BitConverter.ToInt32(message, 10);
 
-                        ByteStream response = mConnection.Send(outMsg, true);
-                        ArraySegment<byte> sendArray = PrependDirectionAndId(OUTGOING, id, response);
+                            ByteStream response = mConnection.Send(outMsg, true);
+                            ArraySegment<byte> sendArray = PrependDirectionAndId(OUTGOING, id, response);
 
-                        mConnection.Free(response);
-                        this.RemoveProxyIfNeeded(proxyId, moduleId, methodId, message);
-                        this.StoreProxyIfNeeded(moduleId, methodId, sendArray);
-                        mSendQueue.Add(sendArray);
+                            mConnection.Free(response);
+                            this.RemoveProxyIfNeeded(proxyId, moduleId, methodId, message);
+                            this.StoreProxyIfNeeded(moduleId, methodId, sendArray);
+                            mSendQueue.Add(sendArray);
+                        }
                     }
                 }
+            }
+            finally
+            {
+                // Also when the message was too big or the client dropped the connection.
+                await OnClose();
             }
         }
 
@@ -265,7 +277,11 @@ namespace Ixvera.IFace.Accountsettings
         {
             if (mConnected)
             {
-                mSendQueue.Add(PrependDirectionAndId(INCOMING, mNextCallId < int.MaxValue ? mNextCallId++ : 0, data));
+                try
+                {
+                    mSendQueue.Add(PrependDirectionAndId(INCOMING, mNextCallId < int.MaxValue ? mNextCallId++ : 0, data));
+                }
+                catch (InvalidOperationException) { };
             }
 
             mConnection.Free(data);
@@ -281,7 +297,7 @@ namespace Ixvera.IFace.Accountsettings
                 mSender.Wait();
                 try
                 {
-                    mSocket.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty, CancellationToken.None);
+                    mSocket.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty, CancellationToken.None).ContinueWith(t => Dus.NonFatalException(t.Exception), TaskContinuationOptions.OnlyOnFaulted);
                 }
                 catch (Exception e)
                 {

@@ -132,9 +132,11 @@ namespace Ixvera.IFace.Accountsettings.Tests
         }
 
         [Theory]
-        [InlineData(0, "of IDummyDontUse released", "dropped with its connection")]
-        [InlineData(1, "dropped with its connection", "of IDummyDontUse released")]
-        public async Task ClosingReleasesTheProxiesRecordedForTheModule(byte module, string trace, string otherTrace)
+        [InlineData(0, "close", "of IDummyDontUse released", "dropped with its connection")]
+        [InlineData(1, "close", "dropped with its connection", "of IDummyDontUse released")]
+        [InlineData(0, "too big", "of IDummyDontUse released", "dropped with its connection")]
+        [InlineData(0, "abort", "of IDummyDontUse released", "dropped with its connection")]
+        public async Task LeavingReleasesTheProxiesRecordedForTheModule(byte module, string leave, string trace, string otherTrace)
         {
             var errors = new StringWriter();
             TextWriter savedError = Console.Error;
@@ -145,7 +147,19 @@ namespace Ixvera.IFace.Accountsettings.Tests
                 using (ClientWebSocket ws = await Open())
                 {
                     stubId = await Connect(ws, 1, module);
-                    await ws.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty, Timeout());
+                    if (leave == "close")
+                    {
+                        await ws.CloseAsync(WebSocketCloseStatus.NormalClosure, string.Empty, Timeout());
+                    }
+                    else if (leave == "too big")
+                    {
+                        await Send(ws, new byte[1048576 + 1]);
+                        Assert.Equal(WebSocketCloseStatus.MessageTooBig, (await Receive(ws)).Result.CloseStatus);
+                    }
+                    else
+                    {
+                        ws.Abort();
+                    }
                 }
                 string log = "";
                 for (int i = 0; i < 200 && !log.Contains("Stub " + stubId + " " + trace); i++)
@@ -162,18 +176,6 @@ namespace Ixvera.IFace.Accountsettings.Tests
             finally
             {
                 Console.SetError(savedError);
-            }
-        }
-
-        [Fact]
-        public async Task OversizedMessageClosesWithMessageTooBig()
-        {
-            using (ClientWebSocket ws = await Open())
-            {
-                await Send(ws, new byte[1048576 + 1]);
-                WebSocketReceiveResult result = (await Receive(ws)).Result;
-                Assert.Equal(WebSocketMessageType.Close, result.MessageType);
-                Assert.Equal(WebSocketCloseStatus.MessageTooBig, result.CloseStatus);
             }
         }
 

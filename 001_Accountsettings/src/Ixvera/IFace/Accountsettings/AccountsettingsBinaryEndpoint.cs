@@ -29,14 +29,15 @@ namespace Ixvera.IFace.Accountsettings
                 {
                     if(!isDusInit)
                     {
-                        isDusInit = true;
-
                         Dus.Init("W3WP_AccountsettingsEndpoint");
                         SetExceptionHandling();
                         // Set native debug handler
                         setNativeDebugHandler();
 
                         Dus.Trace1("Current working directory = " + Directory.GetCurrentDirectory());        
+
+                        // set last, so no other thread passes the check before the library is initialized
+                        isDusInit = true;
                     }
                     else
                     {
@@ -117,7 +118,7 @@ namespace Ixvera.IFace.Accountsettings
         //! object used to ensure initialization
         static object initLock = new object();
         //! flags initialization
-        static bool isDusInit = false;
+        static volatile bool isDusInit = false;
 
         //! @brief HttpHandler function to open a web socket to be used by remote clients
         public void ProcessRequest(System.Web.HttpContext context)
@@ -150,6 +151,10 @@ namespace Ixvera.IFace.Accountsettings
                         // the collection is empty and has been marked as complete
                         // we don't need to do anything here, the while-condition will stop the loop soon,
                         // because it's the only place where the collection is read.
+                    }
+                    catch (AggregateException)
+                    {
+                        // the socket has been closed or aborted, the message cannot reach the client
                     }
                 }
             }));
@@ -251,52 +256,60 @@ namespace Ixvera.IFace.Accountsettings
             var receiveBuffer = new byte[BUFFERSIZE];
             mSocket = wsContext.WebSocket;
             OnOpen();
-            while(mSocket.State == System.Net.WebSockets.WebSocketState.Open)
+            try
             {
-                var result = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer), System.Threading.CancellationToken.None); 
-                if(result.MessageType == System.Net.WebSockets.WebSocketMessageType.Close )
+                while(mSocket.State == System.Net.WebSockets.WebSocketState.Open)
                 {
-                    await OnClose();
-                }
-                else
-                {
-                    int messageSize = result.Count;
-                    while (!result.EndOfMessage)
+                    var result = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer), System.Threading.CancellationToken.None); 
+                    if(result.MessageType == System.Net.WebSockets.WebSocketMessageType.Close )
                     {
-                        if (messageSize >= BUFFERSIZE)
+                        await OnClose();
+                    }
+                    else
+                    {
+                        int messageSize = result.Count;
+                        while (!result.EndOfMessage)
                         {
-                            string closeMessage = string.Format("Maximum message size: {0} bytes.", BUFFERSIZE);
-                            await mSocket.CloseAsync(System.Net.WebSockets.WebSocketCloseStatus.MessageTooBig, closeMessage, System.Threading.CancellationToken.None);
-                            return;
-                        }
+                            if (messageSize >= BUFFERSIZE)
+                            {
+                                string closeMessage = string.Format("Maximum message size: {0} bytes.", BUFFERSIZE);
+                                await mSocket.CloseAsync(System.Net.WebSockets.WebSocketCloseStatus.MessageTooBig, closeMessage, System.Threading.CancellationToken.None);
+                                return;
+                            }
 
-                        result = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer, messageSize, 1024*1024 - messageSize), System.Threading.CancellationToken.None);
-                        messageSize += result.Count;
-                    }
-                    byte[] message = new byte[messageSize];
-                    Buffer.BlockCopy(receiveBuffer, 0, message, 0, messageSize);
-                    if(mConnected)
-                    {
-                        if(message[0] == OUTGOING)  // we don't need to read the ids, just pass them back
+                            result = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer, messageSize, 1024*1024 - messageSize), System.Threading.CancellationToken.None);
+                            messageSize += result.Count;
+                        }
+                        byte[] message = new byte[messageSize];
+                        Buffer.BlockCopy(receiveBuffer, 0, message, 0, messageSize);
+                        if(mConnected)
                         {
-                            int clientCallId = BitConverter.ToInt32(message, 1);
-                            // forward to bus:
-                            int dataLength = message.Length - 5;
-                            ByteStream buffer = mConnection.Allocate(dataLength);
-                            buffer.Writer.Write(message, 5, dataLength);
-                            int proxyId = BitConverter.ToInt32(message, 5);
-                            byte moduleId = message[9];
-                            int methodId = BitConverter.ToInt32(message, 10);
-                            ByteStream callResult = mConnection.Send(buffer, true);
-                            ArraySegment<byte> computedMessage = PrependDirectionAndId(OUTGOING, clientCallId, callResult);
-                            mConnection.Free(callResult);
+                            if(message[0] == OUTGOING)  // we don't need to read the ids, just pass them back
+                            {
+                                int clientCallId = BitConverter.ToInt32(message, 1);
+                                // forward to bus:
+                                int dataLength = message.Length - 5;
+                                ByteStream buffer = mConnection.Allocate(dataLength);
+                                buffer.Writer.Write(message, 5, dataLength);
+                                int proxyId = BitConverter.ToInt32(message, 5);
+                                byte moduleId = message[9];
+                                int methodId = BitConverter.ToInt32(message, 10);
+                                ByteStream callResult = mConnection.Send(buffer, true);
+                                ArraySegment<byte> computedMessage = PrependDirectionAndId(OUTGOING, clientCallId, callResult);
+                                mConnection.Free(callResult);
                             
-                            RemoveProxyIfNeeded(proxyId, moduleId, methodId, message);
-                            StoreProxyIfNeeded(moduleId, methodId, computedMessage);
-                            mSendQueue.Add(new ArraySegment<byte>(computedMessage.Array));
+                                RemoveProxyIfNeeded(proxyId, moduleId, methodId, message);
+                                StoreProxyIfNeeded(moduleId, methodId, computedMessage);
+                                mSendQueue.Add(new ArraySegment<byte>(computedMessage.Array));
+                            }
                         }
                     }
                 }
+            }
+            finally
+            {
+                // also when the message was too big or the client dropped the connection
+                await OnClose();
             }
         }
 
@@ -319,7 +332,14 @@ namespace Ixvera.IFace.Accountsettings
             if(mConnected)
             {
                 // get info of method:
-                mSendQueue.Add(PrependDirectionAndId(INCOMING, (mNextCallId == Int32.MaxValue) ? 0 : mNextCallId++, data));
+                try
+                {
+                    mSendQueue.Add(PrependDirectionAndId(INCOMING, (mNextCallId == Int32.MaxValue) ? 0 : mNextCallId++, data));
+                }
+                catch (InvalidOperationException)
+                {
+                    // the connection has been closed meanwhile
+                }
             }
             // everything is handled via sending to client -> send empty response to ipc2 to be conform:
             mConnection.Free(data);
@@ -336,7 +356,7 @@ namespace Ixvera.IFace.Accountsettings
                 mSender.Wait();
                 try
                 {
-                    mSocket.CloseAsync(System.Net.WebSockets.WebSocketCloseStatus.NormalClosure, string.Empty, System.Threading.CancellationToken.None);
+                    mSocket.CloseAsync(System.Net.WebSockets.WebSocketCloseStatus.NormalClosure, string.Empty, System.Threading.CancellationToken.None).ContinueWith(t => Dus.NonFatalException(t.Exception), System.Threading.Tasks.TaskContinuationOptions.OnlyOnFaulted);
                 }
                 catch(Exception e)
                 {
