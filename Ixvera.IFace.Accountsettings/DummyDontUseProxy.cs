@@ -8,7 +8,6 @@ using ByteStream = Ixvera.Proglibs.Ipc2.ByteStream;
 using ConnectionHandler = Ixvera.Proglibs.Ipc2.ConnectionHandler;
 using IProxy = Ixvera.Proglibs.Ipc2.IProxy;
 using IStub = Ixvera.Proglibs.Ipc2.IStub;
-using FunctionID = Ixvera.IFace.Accountsettings.MethodId;
 
 internal class DummyDontUseProxy : IDummyDontUse, IProxy
 {
@@ -57,7 +56,7 @@ internal class DummyDontUseProxy : IDummyDontUse, IProxy
             var toSend = mConnectionHandler.Allocate(13);
             IntMarshaller.Encode(toSend.Writer, StubId, mConnectionHandler);
             ByteMarshaller.Encode(toSend.Writer, mModuleId, mConnectionHandler);
-            IntMarshaller.Encode(toSend.Writer, (int)FunctionID.DUMMYDONTUSE__REMOVE_REF, mConnectionHandler);
+            IntMarshaller.Encode(toSend.Writer, (int)MethodId.DUMMYDONTUSE__REMOVE_REF, mConnectionHandler);
             // All references are released in a single message by sending the accumulated count.
             IntMarshaller.Encode(toSend.Writer, mReferenceCount, mConnectionHandler);
         
@@ -94,7 +93,7 @@ internal class DummyDontUseProxy : IDummyDontUse, IProxy
         // write data to buffer
         IntMarshaller.Encode(toSend.Writer, StubId, mConnectionHandler);
         ByteMarshaller.Encode(toSend.Writer, mModuleId, mConnectionHandler);
-        IntMarshaller.Encode(toSend.Writer, (int)FunctionID.DUMMYDONTUSE_DUMMY_DONT_USE, mConnectionHandler);
+        IntMarshaller.Encode(toSend.Writer, (int)MethodId.DUMMYDONTUSE_DUMMY_DONT_USE, mConnectionHandler);
 
         // send buffer (will be deallocated internally)
         var data = mConnectionHandler.Send(toSend, true);

@@ -8,7 +8,6 @@ using ByteStream = Ixvera.Proglibs.Ipc2.ByteStream;
 using ConnectionHandler = Ixvera.Proglibs.Ipc2.ConnectionHandler;
 using IServer = Ixvera.Proglibs.Ipc2.IServer;
 using IStub = Ixvera.Proglibs.Ipc2.IStub;
-using FunctionID = Ixvera.IFace.Accountsettings.MethodId;
 
 internal class DummyDontUseStub : IStub
 {
@@ -41,11 +40,11 @@ internal class DummyDontUseStub : IStub
         // from the right offset.
         ByteMarshaller.Decode(data.Reader, ch); // to make sure that the correct data was received
         int methodid = IntMarshaller.Decode(data.Reader, ch);
-        FunctionID methodId = (FunctionID)methodid;
+        MethodId methodId = (MethodId)methodid;
         
         switch (methodId)
         {
-            case FunctionID.DUMMYDONTUSE__CONNECT:
+            case MethodId.DUMMYDONTUSE__CONNECT:
             {
                 // The reply size is computed up front so the buffer fits exactly: 4 for the id
                 // plus 4 + 5 for "1.0.0", 13 bytes in all.
@@ -61,14 +60,14 @@ internal class DummyDontUseStub : IStub
                 StringMarshaller.Encode(retVal.Writer, SERVER_VERSION, ch);
             }
             break;
-            case FunctionID.DUMMYDONTUSE__ADD_REF:
+            case MethodId.DUMMYDONTUSE__ADD_REF:
             {
                 // since referencecounthandling is locked externally we can not have a lock here since it will
                 // then break that invariant
                 Dus.Fatal("ADD_REF should not occur!", "C:\\agent03\\_work\\1\\b\\Release_x64\\interfaces\\InterMediates\\accountsettings.ifcodegen\\generated\\cs2\\accountsettings\\csharp2\\src\\DummyDontUseStub.cs", 65, "Receive");
             }
             break;
-            case FunctionID.DUMMYDONTUSE__REMOVE_REF:
+            case MethodId.DUMMYDONTUSE__REMOVE_REF:
             {
                 // The count is the proxy's accumulated references, so a single message can remove
                 // several at once.
@@ -78,7 +77,7 @@ internal class DummyDontUseStub : IStub
                 ch.Free(data);
             }
             break;
-            case FunctionID.DUMMYDONTUSE_DUMMY_DONT_USE:
+            case MethodId.DUMMYDONTUSE_DUMMY_DONT_USE:
             {
                 // Freed before calling the instance because the request carries no arguments to
                 // read.
