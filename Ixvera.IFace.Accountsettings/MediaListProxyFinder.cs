@@ -8,9 +8,9 @@ namespace Ixvera.IFace.Accountsettings
     {
         public static void FindProxies(ArraySegment<byte> buffer, ref int offset, Dictionary<int, List<int>> proxies, IModuleEndpoint endpoint)
         {
-            int bufferLength = BitConverter.ToInt32(buffer.Array, offset);
+            int elemCount = BitConverter.ToInt32(buffer.Array, offset);
             offset += 4;
-            for (int i = 0; i < bufferLength; ++i) {
+            for (int i = 0; i < elemCount; ++i) {
                 MediaProxyFinder.FindProxies(buffer, ref offset, proxies, endpoint);
             }
         }

@@ -90,8 +90,8 @@ namespace Ixvera.IFace.Accountsettings
         //! @param proxies a list to store the found proxies 
         public static void FindProxies(ArraySegment<byte> buffer, ref int offset, Dictionary<int, List<int>> proxies, IModuleEndpoint endpoint)
         {
-            int l = BitConverter.ToInt32(buffer.Array, offset);
-            offset += (sizeof(UInt32) + l);
+            int length = BitConverter.ToInt32(buffer.Array, offset);
+            offset += (sizeof(UInt32) + length);
         }
 
     }
@@ -524,10 +524,10 @@ namespace Ixvera.IFace.Accountsettings
         //! @param proxies a list to store the found proxies 
         public static void FindProxies(ArraySegment<byte> buffer, ref int offset, Dictionary<int, List<int>> proxies, IModuleEndpoint endpoint)
         {
-            int c = BitConverter.ToInt32(buffer.Array, offset);
+            int count = BitConverter.ToInt32(buffer.Array, offset);
             offset += sizeof(Int32);
 
-            for (int i = 0; i < c; i++)
+            for (int i = 0; i < count; i++)
             {
                 MediaMediaPrintModeAssociationProxyFinder.FindProxies(buffer, ref offset, proxies, endpoint);
             }

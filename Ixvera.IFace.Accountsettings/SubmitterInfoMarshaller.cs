@@ -106,19 +106,19 @@ namespace Ixvera.IFace.Accountsettings
         /// </summary>
         public static void Encode(System.IO.BinaryWriter toSend, SubmitterInfo item, ConnectionHandler ch, IInterfaceBrokers brokers)
         {
-            var x0 = item.Submitter;
+            var submitter = item.Submitter;
             // A bool written by BinaryWriter takes one byte, which is the 1 that SizeOf counts per
             // field.
-            toSend.Write((Boolean)(x0 != null));
-            if (x0 != null)
+            toSend.Write(submitter != null);
+            if (submitter != null)
             {
-                SubmitterTypeMarshaller.Encode(toSend, x0.Value, ch);
+                SubmitterTypeMarshaller.Encode(toSend, submitter.Value, ch);
             };
-            var x1 = item.SubmitterDocId;
-            toSend.Write((Boolean)(x1 != null));
-            if (x1 != null)
+            var submitterDocId = item.SubmitterDocId;
+            toSend.Write(submitterDocId != null);
+            if (submitterDocId != null)
             {
-                StringMarshaller.Encode(toSend, x1, ch);
+                StringMarshaller.Encode(toSend, submitterDocId, ch);
             };
         }
 
@@ -198,11 +198,10 @@ namespace Ixvera.IFace.Accountsettings
     {
         public static int SizeOf(List<MediaMediaPrintModeAssociation> value)
         {
-            var x = value;
             // Four bytes for the Int32 count that precedes the elements.
             int ret = 4;
-            foreach(var it_y in x)
-            ret += MediaMediaPrintModeAssociationMarshaller.SizeOf(it_y);
+            foreach(var association in value)
+            ret += MediaMediaPrintModeAssociationMarshaller.SizeOf(association);
             return ret;
         }
 
@@ -210,11 +209,11 @@ namespace Ixvera.IFace.Accountsettings
         {
             // Copying first fixes the count written below to the elements actually encoded, even
             // if the caller's list changes during the loop.
-            List<MediaMediaPrintModeAssociation> x = new List<MediaMediaPrintModeAssociation>(mediaMediaPrintModeAssociationList);
-            int length = x.Count;
+            List<MediaMediaPrintModeAssociation> list = new List<MediaMediaPrintModeAssociation>(mediaMediaPrintModeAssociationList);
+            int length = list.Count;
             toSend.Write(length);
-            foreach(var _tmp0 in x)
-            Ixvera.IFace.Accountsettings.MediaMediaPrintModeAssociationMarshaller.Encode(toSend, _tmp0, ch, brokers);
+            foreach(var association in list)
+            Ixvera.IFace.Accountsettings.MediaMediaPrintModeAssociationMarshaller.Encode(toSend, association, ch, brokers);
         }
 
         public static List<MediaMediaPrintModeAssociation> Decode(System.IO.BinaryReader data, ConnectionHandler ch, IInterfaceBrokers brokers)
