@@ -83,8 +83,7 @@ internal class DummyDontUseStub : IStub
                 // read.
                 ch.Free(data);
                 mInstance.DummyDontUse();
-                int size = 0;
-                retVal = ch.Allocate(size);
+                retVal = ch.Allocate(0);
             }
             break;
             default:

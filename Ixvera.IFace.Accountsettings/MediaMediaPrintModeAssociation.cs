@@ -17,8 +17,8 @@ namespace Ixvera.IFace.Accountsettings
         {
             // Deep copy: nested objects are cloned, so editing the copy's Media does not alter the
             // original.
-            Media = (orig.Media == null ? (Ixvera.IFace.Accountsettings.Media)null : new Ixvera.IFace.Accountsettings.Media(orig.Media));
-            MediaPrintMode = (orig.MediaPrintMode == null ? (Ixvera.IFace.Accountsettings.MediaPrintMode)null : new Ixvera.IFace.Accountsettings.MediaPrintMode(orig.MediaPrintMode));
+            Media = (orig.Media == null ? null : new Ixvera.IFace.Accountsettings.Media(orig.Media));
+            MediaPrintMode = (orig.MediaPrintMode == null ? null : new Ixvera.IFace.Accountsettings.MediaPrintMode(orig.MediaPrintMode));
         }
         public override int GetHashCode()
         {
@@ -35,17 +35,14 @@ namespace Ixvera.IFace.Accountsettings
         }
         public static bool operator ==(MediaMediaPrintModeAssociation lhs, MediaMediaPrintModeAssociation rhs)
         {
-            bool isEqual = true;
             if (object.ReferenceEquals(lhs, rhs))
                 return true;
             if (object.ReferenceEquals(lhs, null) || object.ReferenceEquals(rhs, null))
                 return false;
             // Uses the nested types' == operators, so parts are compared by value and two null
             // parts compare equal.
-            return isEqual
-                && lhs.Media == rhs.Media
-                && lhs.MediaPrintMode == rhs.MediaPrintMode
-            ;
+            return lhs.Media == rhs.Media
+                && lhs.MediaPrintMode == rhs.MediaPrintMode;
         }
         public static bool operator !=(MediaMediaPrintModeAssociation lhs, MediaMediaPrintModeAssociation rhs)
         {

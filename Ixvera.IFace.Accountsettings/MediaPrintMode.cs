@@ -28,15 +28,12 @@ namespace Ixvera.IFace.Accountsettings
         }
         public static bool operator ==(MediaPrintMode lhs, MediaPrintMode rhs)
         {
-            bool isEqual = true;
             if (object.ReferenceEquals(lhs, rhs))
                 return true;
             if (object.ReferenceEquals(lhs, null) || object.ReferenceEquals(rhs, null))
                 return false;
             // Ordinal string comparison; names differing only in case are not equal.
-            return isEqual
-                && lhs.Name == rhs.Name
-            ;
+            return lhs.Name == rhs.Name;
         }
         public static bool operator !=(MediaPrintMode lhs, MediaPrintMode rhs)
         {
