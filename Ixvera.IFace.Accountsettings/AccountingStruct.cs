@@ -869,8 +869,7 @@ namespace Ixvera.IFace.Accountsettings
 			if (StartTime != null)
 			{
 				builder.Append("; start_time=");
-				// DateTime.ToString uses the current culture, so this text can differ between
-				// machines.
+				// The project's DateTime, not System.DateTime: it lists its six fields by name.
 				builder.Append(StartTime.ToString());
 			}
 			else 

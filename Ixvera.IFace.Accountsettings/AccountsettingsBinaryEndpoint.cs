@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.Runtime.InteropServices;
 using Ixvera.Proglibs.Dus;
 using System.IO;
-using acse = Ixvera.IFace.Accountsettings;
 
 namespace Ixvera.IFace.Accountsettings
 {
@@ -80,7 +79,7 @@ namespace Ixvera.IFace.Accountsettings
         {
             mUsedModules.Add("accountsettings");
 
-            mConnection = new ConnectionHandler(Ipc.CreateDataConnection("ACCOUNTSETTINGS"), this, mUsedModules);
+            mConnection = new ConnectionHandler(Ipc.CreateDataConnection(Defines.ModuleName), this, mUsedModules);
 
             mSender = Task.Factory.StartNew(() => {
                 while (!mSendQueue.IsCompleted)

@@ -29,7 +29,7 @@ public class DummyDontUseConnector : Connector
         sInstance.SetProtocolChksum("58C443D1E96268812AFA3FAEC6FFAC7D");
         List<string> imports = new List<string>();
         imports.Add("accountsettings");
-        sInstance.RegisterServerImpl("ACCOUNTSETTINGS", allowRemote, typeof(IDummyDontUse), instance,  (int id, ConnectionHandler ch, object inst) => { return new DummyDontUseStub((IDummyDontUse)inst, id, ch); }, imports);
+        sInstance.RegisterServerImpl(Defines.ModuleName, allowRemote, typeof(IDummyDontUse), instance,  (int id, ConnectionHandler ch, object inst) => { return new DummyDontUseStub((IDummyDontUse)inst, id, ch); }, imports);
     }
 
     public static void UnregisterServer()
@@ -47,7 +47,7 @@ public class DummyDontUseConnector : Connector
         List<string> imports = new List<string>();
         imports.Add("accountsettings");
         // The service name passed here must equal the name the server registers under.
-        var ch = sInstance.ConnectImpl("ACCOUNTSETTINGS", host, imports);
+        var ch = sInstance.ConnectImpl(Defines.ModuleName, host, imports);
         
         // connect
         var toSend = ch.Allocate(9);
@@ -55,7 +55,7 @@ public class DummyDontUseConnector : Connector
         // matching Allocate(9).
         IntMarshaller.Encode(toSend.Writer, 0, ch);
         ByteMarshaller.Encode(toSend.Writer, 0, ch);
-        IntMarshaller.Encode(toSend.Writer, 0, ch);
+        IntMarshaller.Encode(toSend.Writer, (int)MethodId.DUMMYDONTUSE__CONNECT, ch);
         
         var data = ch.Send(toSend, true);
         // The reply order is the interface reference, then the server version string; it has to

@@ -277,7 +277,7 @@ namespace Ixvera.IFace.Accountsettings
                                 return;
                             }
 
-                            result = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer, messageSize, 1024*1024 - messageSize), System.Threading.CancellationToken.None);
+                            result = await mSocket.ReceiveAsync(new ArraySegment<byte>(receiveBuffer, messageSize, BUFFERSIZE - messageSize), System.Threading.CancellationToken.None);
                             messageSize += result.Count;
                         }
                         byte[] message = new byte[messageSize];
@@ -300,7 +300,7 @@ namespace Ixvera.IFace.Accountsettings
                             
                                 RemoveProxyIfNeeded(proxyId, moduleId, methodId, message);
                                 StoreProxyIfNeeded(moduleId, methodId, computedMessage);
-                                mSendQueue.Add(new ArraySegment<byte>(computedMessage.Array));
+                                mSendQueue.Add(computedMessage);
                             }
                         }
                     }
